@@ -63,5 +63,14 @@ namespace Aldeto.Tests
             Assert.Equal("12.50", AldetoLibrary.GetXmlValue("<AMOUNT>12.50</AMOUNT><URL>2</URL>", "AMOUNT"));
             Assert.Equal("", AldetoLibrary.GetXmlValue("<AMOUNT>12.50</AMOUNT>", "INVOICE"));
         }
+
+        [Fact]
+        public void NativeDriverCallsReachTheirStandIns()
+        {
+            Assert.Equal("ProcessOnDemand:<AMOUNT>1.00</AMOUNT>", AldetoLibrary.Ext_Ingenico_ProcessOnDemand("<AMOUNT>1.00</AMOUNT>"));
+            Assert.Equal("ProcessCardRead:swipe", AldetoLibrary.Ext_Ingenico_ProcessCardRead("swipe"));
+            Assert.Equal("PwCustom:beep", AldetoLibrary.Ext_Ingenico_PwCustom("beep"));
+            AldetoLibrary.Ext_CitrixVCCom_Service_Run("start");
+        }
     }
 }
