@@ -537,10 +537,12 @@ namespace raldeLia {
             stOut.WriteLine(content);
             stOut.Close();
 
-            StreamReader stIn = new StreamReader(req.GetResponse().GetResponseStream());
-            string result = stIn.ReadToEnd();
+            using (WebResponse res = req.GetResponse())
+            using (StreamReader stIn = new StreamReader(res.GetResponseStream())) {
+                string result = stIn.ReadToEnd();
 
-            return result;
+                return result;
+            }
         }
 
         /// <summary>
