@@ -38,8 +38,8 @@ namespace Aldeto.Tests
         [Fact]
         public void EpicSaleSendsPairsAndChecksCredentials()
         {
-            string answer = raldeLia.raldeLia.SendTransaction(Login + "<PWTYPE>EPIC</PWTYPE><TRANSTYPE>SALE</TRANSTYPE><AMOUNT>5.00</AMOUNT><INVOICE>O&1</INVOICE>");
-            Assert.Equal("e_status=success\ne_transactiontype=sale\ne_amount=5.00\ne_ordernumber=O&1\n", answer);
+            string answer = raldeLia.raldeLia.SendTransaction(Login + "<PWTYPE>EPIC</PWTYPE><TRANSTYPE>SALE</TRANSTYPE><AMOUNT>5.00</AMOUNT><INVOICE>O&1</INVOICE><e_zip>12345</e_zip>");
+            Assert.Equal("e_status=success\ne_transactiontype=sale\ne_amount=5.00\ne_ordernumber=O&1\ne_zip=12345\n", answer);
 
             answer = raldeLia.raldeLia.SendTransaction("<URL>2</URL><PWUSER>USER</PWUSER><PWPASS>WRONG</PWPASS><PWTYPE>EPIC</PWTYPE><TRANSTYPE>SALE</TRANSTYPE><AMOUNT>5.00</AMOUNT>");
             Assert.StartsWith("e_status=error\ne_message=", answer);

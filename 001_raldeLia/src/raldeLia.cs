@@ -631,7 +631,7 @@ namespace raldeLia {
                 pwData.CITY = readerParameter.GetXmlValue("e_city");
                 pwData.COUNTRY = readerParameter.GetXmlValue("e_country");
                 pwData.STATE = readerParameter.GetXmlValue("e_state");
-                pwData.ZIP = readerParameter.GetXmlValue("ZIP");
+                pwData.ZIP = readerParameter.GetXmlValue("e_zip");
                 pwData.ACCHOLDERNAME = readerParameter.GetXmlValue("e_name");
                 pwData.EMAIL = readerParameter.GetXmlValue("e_email");
                 pwData.PHONE = readerParameter.GetXmlValue("e_phone");

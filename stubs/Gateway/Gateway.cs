@@ -111,7 +111,7 @@ namespace Gateway
                 return "e_status=error\ne_message=Invalid user or password\n";
             }
             var answer = new StringBuilder("e_status=success\n");
-            foreach (string name in new[] { "e_transactiontype", "e_amount", "e_ordernumber" })
+            foreach (string name in new[] { "e_transactiontype", "e_amount", "e_ordernumber", "e_zip" })
             {
                 if (pairs.TryGetValue(name, out value))
                 {
