@@ -503,7 +503,7 @@ namespace raldeLia {
                 return resXML;
             } catch (Exception ex) {
                 if (ex.Message == "") {
-                    return SetXMLErrorResponse("Unable to connect to Aldeto Gateway");
+                    return SetEpicErrorResponse("Unable to connect to Aldeto Gateway");
                 } else {
                     return SetEpicErrorResponse(ex.Message);
                 }
