@@ -46,8 +46,11 @@ namespace MelneLio
         {
             try
             {
-                string callResult = (string)Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\MelneLio").GetValue(key);
-                return callResult == "1" ? true : false;
+                using (Microsoft.Win32.RegistryKey registry = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\MelneLio"))
+                {
+                    string callResult = (string)registry.GetValue(key);
+                    return callResult == "1" ? true : false;
+                }
             }
             catch 
             {
@@ -63,8 +66,11 @@ namespace MelneLio
         {
             try
             {
-                string callResult = (string)Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\MelneLio").GetValue(key);
-                return callResult;
+                using (Microsoft.Win32.RegistryKey registry = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\MelneLio"))
+                {
+                    string callResult = (string)registry.GetValue(key);
+                    return callResult;
+                }
             }
             catch
             {
@@ -80,8 +86,10 @@ namespace MelneLio
         {
             try
             {
-                Microsoft.Win32.RegistryKey registry = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\MelneLio", true);
-                registry.SetValue(key, value);
+                using (Microsoft.Win32.RegistryKey registry = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\MelneLio", true))
+                {
+                    registry.SetValue(key, value);
+                }
             }
             catch
             {
