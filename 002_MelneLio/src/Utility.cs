@@ -24,8 +24,8 @@ namespace MelneLio
             if (File.Exists(DCCAPI.mstrPath + "\\" + "errors.ini"))
             {
                 // Variable for the file
-                StreamReader objReader = new StreamReader(DCCAPI.mstrPath + "\\" + "errors.ini");
-
+                using (StreamReader objReader = new StreamReader(DCCAPI.mstrPath + "\\" + "errors.ini"))
+                {
                 // Read the entire table
                 while (objReader.Peek() > 0)
                 {
@@ -45,6 +45,7 @@ namespace MelneLio
 
                 // Close the file
                 objReader.Close();
+                }
             }
         }
 
