@@ -26,25 +26,25 @@ namespace MelneLio
                 // Variable for the file
                 using (StreamReader objReader = new StreamReader(DCCAPI.mstrPath + "\\" + "errors.ini"))
                 {
-                // Read the entire table
-                while (objReader.Peek() > 0)
-                {
-                    s = objReader.ReadLine();
-                    // Each line is "message,number". 44 is the comma, and commaPosition is one
-                    // past it. A line with no comma makes the Substring calls below throw, and
-                    // nothing here catches it.
-                    commaPosition = s.IndexOf(((char)(44))) + 1;
-                    Xcode = s.Substring(0, Math.Min(s.Length, commaPosition - 1));
-                    // This reduces to s.Substring(commaPosition). For "Declined,51" the message is
-                    // "Declined" and the index is 51.
-                    i = int.Parse(s.Substring(s.Length - Math.Min(s.Length, s.Length - commaPosition)).Trim());
-                    // A repeated number keeps the message from the later line. The number must be
-                    // a valid index into arrErrorList.
-                    DCCAPI.arrErrorList[i] = Xcode;
-                }
+                    // Read the entire table
+                    while (objReader.Peek() > 0)
+                    {
+                        s = objReader.ReadLine();
+                        // Each line is "message,number". 44 is the comma, and commaPosition is one
+                        // past it. A line with no comma makes the Substring calls below throw, and
+                        // nothing here catches it.
+                        commaPosition = s.IndexOf(((char)(44))) + 1;
+                        Xcode = s.Substring(0, Math.Min(s.Length, commaPosition - 1));
+                        // This reduces to s.Substring(commaPosition). For "Declined,51" the message is
+                        // "Declined" and the index is 51.
+                        i = int.Parse(s.Substring(s.Length - Math.Min(s.Length, s.Length - commaPosition)).Trim());
+                        // A repeated number keeps the message from the later line. The number must be
+                        // a valid index into arrErrorList.
+                        DCCAPI.arrErrorList[i] = Xcode;
+                    }
 
-                // Close the file
-                objReader.Close();
+                    // Close the file
+                    objReader.Close();
                 }
             }
         }
