@@ -14,7 +14,7 @@ namespace MelneLio
         {
             // INITIAL VARIABLE DECLARATIONS
             string s = string.Empty;
-            string Xcode = string.Empty;
+            string message = string.Empty;
 
             int commaPosition = 0;
             int i = 0;
@@ -30,17 +30,16 @@ namespace MelneLio
                     while (objReader.Peek() > 0)
                     {
                         s = objReader.ReadLine();
-                        // Each line is "message,number". 44 is the comma, and commaPosition is one
-                        // past it. A line with no comma makes the Substring calls below throw, and
-                        // nothing here catches it.
-                        commaPosition = s.IndexOf(((char)(44))) + 1;
-                        Xcode = s.Substring(0, Math.Min(s.Length, commaPosition - 1));
-                        // This reduces to s.Substring(commaPosition). For "Declined,51" the message is
-                        // "Declined" and the index is 51.
-                        i = int.Parse(s.Substring(s.Length - Math.Min(s.Length, s.Length - commaPosition)).Trim());
+                        // Each line is "message,number", and commaPosition is one past the comma.
+                        // A line with no comma makes the Substring calls below throw, and nothing
+                        // here catches it.
+                        commaPosition = s.IndexOf(',') + 1;
+                        message = s.Substring(0, commaPosition - 1);
+                        // For "Declined,51" the message is "Declined" and the index is 51.
+                        i = int.Parse(s.Substring(commaPosition).Trim());
                         // A repeated number keeps the message from the later line. The number must be
                         // a valid index into arrErrorList.
-                        DCCAPI.arrErrorList[i] = Xcode;
+                        DCCAPI.arrErrorList[i] = message;
                     }
 
                     // Close the file
