@@ -49,7 +49,7 @@ namespace MelneLio
                 using (Microsoft.Win32.RegistryKey registry = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\MelneLio"))
                 {
                     string callResult = (string)registry.GetValue(key);
-                    return callResult == "1" ? true : false;
+                    return callResult == "1";
                 }
             }
             catch 
@@ -68,8 +68,7 @@ namespace MelneLio
             {
                 using (Microsoft.Win32.RegistryKey registry = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\MelneLio"))
                 {
-                    string callResult = (string)registry.GetValue(key);
-                    return callResult;
+                    return (string)registry.GetValue(key);
                 }
             }
             catch

@@ -539,9 +539,7 @@ namespace raldeLia {
 
             using (WebResponse res = req.GetResponse())
             using (StreamReader stIn = new StreamReader(res.GetResponseStream())) {
-                string result = stIn.ReadToEnd();
-
-                return result;
+                return stIn.ReadToEnd();
             }
         }
 
