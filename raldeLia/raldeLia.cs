@@ -441,9 +441,9 @@ namespace raldeLia {
         /// Send API in HTTP POST to Aldeto API 
         /// </summary>
         /// <param name="requestXML">XML API string to send</param>
-        /// <param name="URLInd">URL to post to</param>
+        /// <param name="url">URL to post to</param>
         /// <returns>Aldeto XML string</returns>
-        private protected static string SendToAPIV3(string requestXML, string URLInd) {
+        private protected static string SendToAPIV3(string requestXML, string url) {
             try {
                 string resXML = "";
 
@@ -452,7 +452,7 @@ namespace raldeLia {
                 }
 
                 //HTTP POST
-                resXML = HTTPPost(requestXML, URLInd);
+                resXML = HTTPPost(requestXML, url);
 
                 //Check the response XML
                 if (resXML == "") {
@@ -482,9 +482,9 @@ namespace raldeLia {
         /// Send API in Https POST to Aldeto API
         /// </summary>
         /// <param name="requestXML">Epic data string</param>
-        /// <param name="URLInd">URL to post to</param>
+        /// <param name="url">URL to post to</param>
         /// <returns>Response string</returns>
-        private protected static string SendToAPIEpic(string requestXML, string URLInd) {
+        private protected static string SendToAPIEpic(string requestXML, string url) {
             try {
                 string resXML = "";
 
@@ -493,7 +493,7 @@ namespace raldeLia {
                 }
 
                 //HTTP POST
-                resXML = HTTPPost(requestXML, URLInd);
+                resXML = HTTPPost(requestXML, url);
 
                 //Check the response XML
                 if (resXML == "") {
